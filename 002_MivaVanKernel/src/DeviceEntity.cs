@@ -73,4 +73,9 @@ public class DeviceEntity
     /// 攝影機設備屬性 DirectShow Device
     /// </summary>
     public DsDevice Device { get; set; }
+
+    /// <summary>
+    /// 攝影機識別碼 (廠商與產品代號)
+    /// </summary>
+    public string Moniker { get; set; }
 }

@@ -17,6 +17,8 @@ namespace MivaVan.Kernel
         Occupied = -3
     }
 
+    public delegate void CamCallFunc(IntPtr ptr, int width, int height);
+
     public class NativeCamera : IDisposable
     {
         #region DLL Import
