@@ -44,28 +44,57 @@ namespace MivaVan.Engine
 			TifSplitMode = 8
 		};
 
+		/// <summary>
+		/// Every code in the bitmap, with its type name, text and rectangle; empty when there is none.
+		/// </summary>
 		public static BarcodeResult[] Decoding(Bitmap bmp)
 		{
-			// Currently returns null, so callers must check for null before using the result.
-			return null;
+			lock (reader)
+			{
+				BarcodeResult[] results = new BarcodeResult[reader.ScanBitmap(bmp)];
+				for (int i = 0; i < results.Length; i++)
+				{
+					results[i] = new BarcodeResult
+					{
+						BarType = reader.GetBarType(i),
+						Content = reader.GetBarValue(i),
+						Rectangle = reader.GetBarBounds(i)
+					};
+				}
+				return results;
+			}
 		}
 
 		/// <summary>
-		/// Returns null as written, so callers must handle null rather than an empty list.
+		/// The texts of the codes found, the first only or all, each as "type:text" when barType is set.
 		/// </summary>
 		public static List<string> Decoding(Bitmap bmp, bool multiple, bool barType)
 		{
-			return null;
+			return Texts(Decoding(bmp), null, multiple, barType);
 		}
 
 		public static List<string> DecodingQRCode(Bitmap bmp, bool multiple = false)
 		{
-			return null;
+			return Texts(Decoding(bmp), "QRCode", multiple, false);
 		}
 
 		public static List<string> DecodingCode128(Bitmap bmp, bool multiple = false)
 		{
-			return null;
+			return Texts(Decoding(bmp), "Code128", multiple, false);
+		}
+
+		private static List<string> Texts(BarcodeResult[] results, string onlyType, bool multiple, bool barType)
+		{
+			List<string> texts = new List<string>();
+			foreach (BarcodeResult result in results)
+			{
+				if (onlyType != null && result.BarType != onlyType)
+					continue;
+				texts.Add(barType ? result.BarType + ":" + result.Content : result.Content);
+				if (!multiple)
+					break;
+			}
+			return texts;
 		}
 	}
 }
