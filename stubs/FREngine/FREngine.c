@@ -15,6 +15,8 @@ extern void mono_runtime_object_init(ptr object);
 extern ptr mono_runtime_invoke(ptr method, ptr object, void **params, ptr *exception);
 extern void *mono_object_unbox(ptr object);
 
+#define E_FAIL ((int)0x80004005)
+
 static int started;
 
 int InitializeEngine(void **engine)
@@ -22,19 +24,19 @@ int InitializeEngine(void **engine)
 	ptr domain = mono_domain_get(), image = mono_image_loaded("FREngine"), exception = NULL;
 	*engine = NULL;
 	if (domain == NULL || image == NULL)
-		return 1;
+		return E_FAIL;
 	mono_thread_attach(domain);
 	ptr klass = mono_class_from_name(image, "FREngine", "Engine");
 	ptr marshal = mono_class_from_name(mono_get_corlib(), "System.Runtime.InteropServices", "Marshal");
 	ptr method = mono_class_get_method_from_name(marshal, "GetIUnknownForObject", 1);
 	if (klass == NULL || method == NULL)
-		return 1;
+		return E_FAIL;
 	ptr object = mono_object_new(domain, klass);
 	mono_runtime_object_init(object);
 	void *args[] = { object };
 	ptr unknown = mono_runtime_invoke(method, NULL, args, &exception);
 	if (exception != NULL || unknown == NULL)
-		return 1;
+		return E_FAIL;
 	*engine = *(void **)mono_object_unbox(unknown);
 	started = 1;
 	return 0;

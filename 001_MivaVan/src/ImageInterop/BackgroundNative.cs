@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 
 namespace ImageInterop
@@ -18,12 +19,29 @@ namespace ImageInterop
 		private static extern int PureBackgroundAlternate(nint sourceData, nint targetData, int width, int height, int stride, int option1 = 8, int option2 = 10, int option3 = 8, int option4 = 0, int option5 = 32, int option6 = 1);
 
 		/// <summary>
-		/// As written, this returns 0 and reads or writes neither bitmap, whatever options are
-		/// passed.
+		/// Writes source into target (of the same size) with its background made pure white. Both are
+		/// locked as 24-bit pixels, so they share one stride. Returns the native result, 0 on success.
 		/// </summary>
 		internal static int ColorizeBitmap(Bitmap source, Bitmap target, int option1 = 32, int option2 = 8, int option3 = 8, int option4 = 32, int option5 = 1)
 		{
-			return 0;
+			Rectangle rect = new Rectangle(0, 0, source.Width, source.Height);
+			BitmapData sourceData = source.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
+			try
+			{
+				BitmapData targetData = target.LockBits(rect, ImageLockMode.WriteOnly, PixelFormat.Format24bppRgb);
+				try
+				{
+					return PureBackground(sourceData.Scan0, targetData.Scan0, rect.Width, rect.Height, sourceData.Stride, option1, option2, option3, option4, option5);
+				}
+				finally
+				{
+					target.UnlockBits(targetData);
+				}
+			}
+			finally
+			{
+				source.UnlockBits(sourceData);
+			}
 		}
 	}
 }

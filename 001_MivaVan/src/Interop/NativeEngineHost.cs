@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
@@ -32,6 +33,33 @@ internal partial class NativeEngineHost : IDisposable
   [MethodImpl(MethodImplOptions.NoInlining)]
   internal NativeEngineHost()
   {
+    // The engine library lies beside this assembly; 8 is LOAD_WITH_ALTERED_SEARCH_PATH, so that its
+    // own dependencies are found there too.
+    string path = Path.Combine(Path.GetDirectoryName(typeof (NativeEngineHost).Assembly.Location), "FREngine.dll");
+    libraryHandle = NativeEngineHost.LoadLibraryEx(path, IntPtr.Zero, 8U);
+    if (libraryHandle == IntPtr.Zero)
+      throw new DllNotFoundException("Cannot load the OCR engine library " + path);
+    try
+    {
+      firstEntryPoint = NativeEngineHost.Bind<NativeEngineHost.FirstEntryPoint>(libraryHandle, "InitializeEngine");
+      secondEntryPoint = NativeEngineHost.Bind<NativeEngineHost.SecondEntryPoint>(libraryHandle, "DeinitializeEngine");
+      thirdEntryPoint = NativeEngineHost.Bind<NativeEngineHost.ThirdEntryPoint>(libraryHandle, "DllCanUnloadNow");
+      Marshal.ThrowExceptionForHR(firstEntryPoint(out engine));
+    }
+    catch
+    {
+      NativeEngineHost.FreeLibrary(libraryHandle);
+      libraryHandle = IntPtr.Zero;
+      throw;
+    }
+  }
+
+  private static T Bind<T>(IntPtr module, string name) where T : class
+  {
+    IntPtr address = NativeEngineHost.GetProcAddress(module, name);
+    if (address == IntPtr.Zero)
+      throw new EntryPointNotFoundException("The OCR engine library has no " + name);
+    return Marshal.GetDelegateForFunctionPointer(address, typeof (T)) as T;
   }
 
   /// <summary>
@@ -40,8 +68,18 @@ internal partial class NativeEngineHost : IDisposable
   [MethodImpl(MethodImplOptions.NoInlining)]
   public void Dispose()
   {
+    if (engine != null)
+    {
+      engine = null;
+      secondEntryPoint();
+    }
+    if (libraryHandle != IntPtr.Zero && thirdEntryPoint() == 0)
+    {
+      NativeEngineHost.FreeLibrary(libraryHandle);
+      libraryHandle = IntPtr.Zero;
+    }
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
-  internal FREngine.IEngine GetEngine() => (FREngine.IEngine) null;
+  internal FREngine.IEngine GetEngine() => engine;
 }

@@ -1,6 +1,12 @@
+using ImageInterop;
 using Interop;
+using MivaVan.Core;
 using Newtonsoft.Json;
+using System;
 using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 
 #nullable disable
@@ -10,30 +16,63 @@ public class FreManager
 {
   /// <summary>
   /// Runs the scanned file at scrFilePath through the engine and writes the result to dstFilePath.
-  /// The bool reports the outcome to the caller.
+  /// The bool reports the outcome to the caller: false when any step fails.
   /// </summary>
   [MethodImpl(MethodImplOptions.NoInlining)]
   public static bool OCRProcessing(ProcessingSettings settings, string scrFilePath, string dstFilePath)
   {
-    return true;
+    try
+    {
+      using (NativeEngineHost host = new NativeEngineHost())
+      {
+        FREngine.PageProcessingParams pageProcessingParams = ((FREngine.DocumentProcessingParams) FreManager.ProcessDocument(settings, host)).PageProcessingParams;
+        FREngine.PrepareImageMode prepareImageMode = FreManager.CreatePrepareImageMode(host);
+        FREngine.RotationTypeEnum[] rotations = FreManager.DetectPageRotations(host, scrFilePath, prepareImageMode, pageProcessingParams);
+        FREngine.IFRDocument document = host.GetEngine().CreateFRDocumentFromImage(scrFilePath, prepareImageMode);
+        try
+        {
+          for (int i = 0; i < document.Pages.Length; i++)
+            FreManager.ProcessPage(document.Pages[i], pageProcessingParams, rotations[i], settings);
+          FREngine.FileExportFormatEnum format = FreManager.GetExportFormat(settings);
+          document.Export(dstFilePath, format, format == FREngine.FileExportFormatEnum.PDF ? settings.PDFexportMode.ToString() : null);
+        }
+        finally
+        {
+          document.Close();
+        }
+      }
+      return true;
+    }
+    catch (Exception ex)
+    {
+      DebugHelper.WriteException(ex, "OCR processing failed");
+      return false;
+    }
   }
 
+  /// <summary>
+  /// The document processing parameters for the settings' language and large characters.
+  /// </summary>
   [MethodImpl(MethodImplOptions.NoInlining)]
   private static object ProcessDocument(ProcessingSettings settings, NativeEngineHost host)
   {
-    return (object) null;
+    FREngine.DocumentProcessingParams processingParams = FreManager.CreateDocumentProcessingParams(host, settings.Language);
+    processingParams.PageProcessingParams.HasLargeCharacters = settings.HasLargeCharacters;
+    return (object) processingParams;
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
   private static FREngine.PrepareImageMode CreatePrepareImageMode(NativeEngineHost host)
   {
-    return (FREngine.PrepareImageMode) null;
+    return host.GetEngine().CreatePrepareImageMode();
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
   private static FREngine.DocumentProcessingParams CreateDocumentProcessingParams(NativeEngineHost host, string language)
   {
-    return (FREngine.DocumentProcessingParams) null;
+    FREngine.DocumentProcessingParams processingParams = host.GetEngine().CreateDocumentProcessingParams();
+    processingParams.PageProcessingParams.TextLanguage = language;
+    return processingParams;
   }
 
   /// <summary>
@@ -47,7 +86,15 @@ public class FreManager
     FREngine.PrepareImageMode prepareImageMode,
     FREngine.PageProcessingParams pageProcessingParams)
   {
-    return (FREngine.RotationTypeEnum[]) null;
+    FREngine.IFRDocument document = host.GetEngine().CreateFRDocumentFromImage(filePath, prepareImageMode);
+    try
+    {
+      return document.Pages.Select(page => page.DetectOrientation(pageProcessingParams)).ToArray();
+    }
+    finally
+    {
+      document.Close();
+    }
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
@@ -57,20 +104,51 @@ public class FreManager
     FREngine.RotationTypeEnum rotation,
     ProcessingSettings settings)
   {
+    FreManager.AdjustSettingsForColorType(page.ImageColorType, ref settings);
+    FreManager.PreprocessPage(page, settings);
+    if (settings.CorrectOrientation && rotation != FREngine.RotationTypeEnum.NoRotation)
+      page.Rotate(rotation);
+    if (settings.IsRecognize)
+      page.Recognize(pageProcessingParams);
+    if (!settings.MakeWhiteBackground)
+      return;
+    using (Image image = FreManager.GetPageImage(page))
+    {
+      using (Bitmap target = new Bitmap(image.Width, image.Height, PixelFormat.Format24bppRgb))
+      {
+        if (BackgroundNative.ColorizeBitmap((Bitmap) image, target) != 0)
+          throw new InvalidOperationException("The page background could not be made white");
+        page.PutImage((Image) target);
+      }
+    }
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
   private static void PreprocessPage(FREngine.IFRPage page, ProcessingSettings settings)
   {
+    if (settings.CropImage)
+      page.CropImage();
+    if (settings.DeskewImage)
+      page.CorrectSkew();
+    if (settings.RemoveNoise)
+      page.RemoveNoise(settings.NoiseModel);
+    if (settings.CorrectDistortions)
+      page.CorrectGeometricalDistortions();
+    if (settings.RemoveMotionBlur)
+      page.RemoveMotionBlur();
   }
 
   /// <summary>
   /// Settings is passed by ref, so any replacement object assigned here is what the caller sees
-  /// afterwards, not only changed fields.
+  /// afterwards, not only changed fields. It hands back a copy, so the caller's own settings stay as
+  /// they are for the next page: a black-and-white page has a white background already.
   /// </summary>
   [MethodImpl(MethodImplOptions.NoInlining)]
   private static void AdjustSettingsForColorType(FREngine.ImageColorTypeEnum colorType, ref ProcessingSettings settings)
   {
+    settings = JsonConvert.DeserializeObject<ProcessingSettings>(JsonConvert.SerializeObject((object) settings));
+    if (colorType == FREngine.ImageColorTypeEnum.BlackWhite)
+      settings.MakeWhiteBackground = false;
   }
 
   /// <summary>
@@ -79,7 +157,17 @@ public class FreManager
   [MethodImpl(MethodImplOptions.NoInlining)]
   private static FREngine.FileExportFormatEnum GetExportFormat(ProcessingSettings settings)
   {
-    return default (FREngine.FileExportFormatEnum);
+    switch (settings.exportFormatEnum)
+    {
+      case FileExportFormat.PDF:
+        return FREngine.FileExportFormatEnum.PDF;
+      case FileExportFormat.Word:
+        return FREngine.FileExportFormatEnum.DOCX;
+      case FileExportFormat.Excel:
+        return FREngine.FileExportFormatEnum.XLSX;
+      default:
+        return FREngine.FileExportFormatEnum.TXT;
+    }
   }
 
   /// <summary>
@@ -88,6 +176,11 @@ public class FreManager
   [MethodImpl(MethodImplOptions.NoInlining)]
   private static Image GetPageImage(FREngine.IFRPage page)
   {
-    return (Image) null;
+    using (MemoryStream stream = new MemoryStream())
+    {
+      page.WriteImage((Stream) stream);
+      using (Image image = Image.FromStream((Stream) stream))
+        return (Image) new Bitmap(image);
+    }
   }
 }
