@@ -56,7 +56,7 @@ public abstract class CameraDisplay
     /// <summary>
     /// 自訂繪圖處理 (繪圖流量提供者)
     /// </summary>
-    public System.Drawing.Bitmap ImageFrame { get; }
+    public System.Drawing.Bitmap ImageFrame { get; protected set; }
 
     /// <summary>
     /// 呼叫 Kernel32.dll 實際執行記憶體整體複製作業

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows;
@@ -27,6 +28,17 @@ public class CameraDisplayImage : CameraDisplay
     }
 
     /// <summary>
+    /// 記憶體區段 (顯示區緩衝區所在)
+    /// </summary>
+    private IntPtr section;
+
+    [DllImport("Kernel32.dll", SetLastError = true)]
+    private static extern IntPtr CreateFileMapping(IntPtr hFile, IntPtr lpAttributes, uint flProtect, uint dwMaximumSizeHigh, uint dwMaximumSizeLow, string lpName);
+
+    [DllImport("Kernel32.dll", SetLastError = true)]
+    private static extern IntPtr MapViewOfFile(IntPtr hFileMappingObject, uint dwDesiredAccess, uint dwFileOffsetHigh, uint dwFileOffsetLow, UIntPtr dwNumberOfBytesToMap);
+
+    /// <summary>
     /// 初始化影格
     /// </summary>
     /// <param name="width">寬度</param>
@@ -34,9 +46,34 @@ public class CameraDisplayImage : CameraDisplay
     /// <returns>是否初始化完成</returns>
     public override bool InitFrame(int width, int height)
     {
-        // This never inspects width or height and always reports success, even for zero or
-        // negative sizes; callers cannot use the result to detect a bad frame size.
-        return true;
+        // 每像素 3 位元組 (BGR24)，與 NativeCamera 提供的影格相同
+        try
+        {
+            Size = new System.Windows.Size(width, height);
+            Rect = new Int32Rect(0, 0, width, height);
+            Stride = width * 3;
+            BufferSize = Stride * height;
+            // 分頁檔支援的記憶體區段 (PAGE_READWRITE, FILE_MAP_ALL_ACCESS)
+            section = CreateFileMapping(new IntPtr(-1), IntPtr.Zero, 0x04, 0, (uint)BufferSize, null);
+            Buffer = MapViewOfFile(section, 0xF001F, 0, 0, (UIntPtr)(uint)BufferSize);
+            if (section == IntPtr.Zero || Buffer == IntPtr.Zero) return false;
+            VideoFrame = Imaging.CreateBitmapSourceFromMemorySection(section, width, height, PixelFormats.Bgr24, Stride, 0);
+            ImageFrame = new Bitmap(width, height, Stride, System.Drawing.Imaging.PixelFormat.Format24bppRgb, Buffer);
+            return true;
+        }
+        catch (Exception)
+        {
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// 更新影格 (於影格所屬的執行緒)
+    /// </summary>
+    private void Refresh()
+    {
+        InteropBitmap frame = (InteropBitmap)VideoFrame;
+        frame.Dispatcher.Invoke(frame.Invalidate);
     }
 
     /// <summary>
@@ -44,6 +81,8 @@ public class CameraDisplayImage : CameraDisplay
     /// </summary>
     public override void DrawFrame(System.IntPtr ptr)
     {
+        CopyMemory(Buffer, ptr, BufferSize);
+        Refresh();
     }
 
     /// <summary>
@@ -51,6 +90,9 @@ public class CameraDisplayImage : CameraDisplay
     /// </summary>
     public override void DrawFrame(System.Drawing.Bitmap bitmap)
     {
+        using (Graphics graphics = Graphics.FromImage(ImageFrame))
+            graphics.DrawImage(bitmap, 0, 0, ImageFrame.Width, ImageFrame.Height);
+        Refresh();
     }
 
     /// <summary>
@@ -58,5 +100,6 @@ public class CameraDisplayImage : CameraDisplay
     /// </summary>
     public override void Apply(System.Drawing.Bitmap bitmap)
     {
+        DrawFrame(bitmap);
     }
 }

@@ -1,7 +1,9 @@
 using System;
+using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Windows;
 using System.Windows.Media;
+using System.Windows.Media.Imaging;
 
 namespace MivaVan.Kernel;
 
@@ -32,9 +34,31 @@ public class CameraDisplayMedia : CameraDisplay
     /// <returns>是否初始化完成</returns>
     public override bool InitFrame(int width, int height)
     {
-        // This ignores width and height and always returns true, so no size is rejected here,
-        // including zero or negative values.
-        return true;
+        // 每像素 3 位元組 (BGR24)，與 NativeCamera 提供的影格相同
+        try
+        {
+            Size = new System.Windows.Size(width, height);
+            Rect = new Int32Rect(0, 0, width, height);
+            Stride = width * 3;
+            BufferSize = Stride * height;
+            VideoFrame = new WriteableBitmap(width, height, 96, 96, PixelFormats.Bgr24, null);
+            Buffer = Marshal.AllocHGlobal(BufferSize);
+            ImageFrame = new Bitmap(width, height, Stride, System.Drawing.Imaging.PixelFormat.Format24bppRgb, Buffer);
+            return true;
+        }
+        catch (Exception)
+        {
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// 將顯示區緩衝區寫入影格 (於影格所屬的執行緒)
+    /// </summary>
+    private void Refresh()
+    {
+        WriteableBitmap frame = (WriteableBitmap)VideoFrame;
+        frame.Dispatcher.Invoke(() => frame.WritePixels(Rect, Buffer, BufferSize, Stride));
     }
 
     /// <summary>
@@ -42,6 +66,8 @@ public class CameraDisplayMedia : CameraDisplay
     /// </summary>
     public override void DrawFrame(System.IntPtr ptr)
     {
+        CopyMemory(Buffer, ptr, BufferSize);
+        Refresh();
     }
 
     /// <summary>
@@ -49,6 +75,9 @@ public class CameraDisplayMedia : CameraDisplay
     /// </summary>
     public override void DrawFrame(System.Drawing.Bitmap bitmap)
     {
+        using (Graphics graphics = Graphics.FromImage(ImageFrame))
+            graphics.DrawImage(bitmap, 0, 0, ImageFrame.Width, ImageFrame.Height);
+        Refresh();
     }
 
     /// <summary>
@@ -56,5 +85,6 @@ public class CameraDisplayMedia : CameraDisplay
     /// </summary>
     public override void Apply(System.Drawing.Bitmap bitmap)
     {
+        DrawFrame(bitmap);
     }
 }
