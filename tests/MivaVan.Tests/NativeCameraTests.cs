@@ -19,10 +19,13 @@ namespace MivaVan.Tests
 	{
 		private readonly NativeCamera camera;
 		private readonly ConcurrentQueue<StatusCode> statuses = new ConcurrentQueue<StatusCode>();
+		private readonly string dialogLog = Path.GetTempFileName();
 
 		public NativeCameraTests()
 		{
+			// Set before the stand-in's threads start, as they read the environment.
 			Plug("0A0595A2:25,0A0895A2:25,FFFF0001:25");
+			Environment.SetEnvironmentVariable("KHCAP_DIALOG_LOG", dialogLog);
 			camera = new NativeCamera();
 			camera.StatusNotifyEvent += statuses.Enqueue;
 		}
@@ -105,15 +108,13 @@ namespace MivaVan.Tests
 		[Fact]
 		public void SettingsDialogsOpenOnlyWhileTheMainCameraRuns()
 		{
-			string log = Path.GetTempFileName();
-			Environment.SetEnvironmentVariable("KHCAP_DIALOG_LOG", log);
 			camera.CameraSetting();
 			camera.SubCapSetting();
-			Assert.Equal("", File.ReadAllText(log));
+			Assert.Equal("", File.ReadAllText(dialogLog));
 			camera.OpenDevice(0, new Size(32, 24), "");
 			camera.CameraSetting();
 			camera.SubCapSetting();
-			Assert.Equal("AB", File.ReadAllText(log));
+			Assert.Equal("AB", File.ReadAllText(dialogLog));
 		}
 
 		[Fact]
