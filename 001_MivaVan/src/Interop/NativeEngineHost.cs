@@ -70,7 +70,11 @@ internal partial class NativeEngineHost : IDisposable
   {
     if (engine != null)
     {
+      // The engine's objects hold the library until the runtime releases them: the engine here, and
+      // the documents and parameters that the caller has dropped.
       engine = null;
+      GC.Collect();
+      GC.WaitForPendingFinalizers();
       secondEntryPoint();
     }
     if (libraryHandle != IntPtr.Zero && thirdEntryPoint() == 0)
