@@ -64,7 +64,7 @@ public abstract class CameraDisplay
     /// <param name="Destination">目標 ScreenBuffer</param>
     /// <param name="Source">來源 VideoBuffer</param>
     /// <param name="Length">緩衝區長度 (顯示區)</param>
-    [DllImport("Kernel32.dll", EntryPoint = "CopyMemory")]
+    [DllImport("Kernel32.dll", EntryPoint = "RtlMoveMemory")]
     public static extern void CopyMemory(IntPtr Destination, IntPtr Source, Int32 Length);
 
     /// <summary>
