@@ -126,7 +126,7 @@ namespace MivaVan.Kernel
         /// Reading resets the counter to zero, so each read returns only the frames that arrived
         /// since the previous read. The monitor loop relies on this to turn a count into a rate.
         /// </summary>
-        public int FramesReceived { get { int cache = framesReceived; framesReceived = 0; return cache; } }
+        public int FramesReceived { get { return Interlocked.Exchange(ref framesReceived, 0); } }
         public bool ActiveConnect { set { activeConnect = value; } }
         
 
@@ -254,43 +254,45 @@ namespace MivaVan.Kernel
         {
             // Every callback counts as a frame for the rate, even when the frame is not copied or
             // displayed.
-            framesReceived++;
-            // Frames arriving while cameraDisplay is false are dropped. The display task clears
-            // this flag while a listener is handling the shared buffer.
-            if (cameraDisplay && ptr != IntPtr.Zero)
+            Interlocked.Increment(ref framesReceived);
+            // Frames arriving while cameraDisplay is false are dropped. The flag is cleared before a
+            // display task starts and set back once every listener has handled the shared buffer.
+            // Only a frame of the size requested at open is copied, as the buffer was sized from it,
+            // width × height × 3 bytes, so listeners always see dimensions that agree with it.
+            if (cameraDisplay && ptr != IntPtr.Zero && cameraWidth == width && cameraHeight == height)
             {
-                // The frame is copied into the shared buffer before the size check. The buffer was
-                // sized from the size requested at open, width × height × 3 bytes.
                 rora0(ptr, width, height, buffer);
-                // A frame is forwarded only when its size matches the size requested at open, so
-                // listeners always see buffer dimensions that agree with the allocation.
-                if (cameraStatus && cameraWidth == width && cameraHeight == height)
+                if (cameraStatus)
+                {
+                    cameraDisplay = false;
                     Task.Factory.StartNew(() => CamreaDisplayMethod(width, height));
+                }
             }
         }
 
         private void SubcapPreviewMethod(IntPtr ptr, int width, int height)
         {
-            if (subcapDisplay)
+            if (subcapDisplay && ptr != IntPtr.Zero && subcapWidth == width && subcapHeight == height)
             {
                 rora0(ptr, width, height, subbuf);
-                if (subcapStatus && subcapWidth == width && subcapHeight == height)
+                if (subcapStatus)
+                {
+                    subcapDisplay = false;
                     Task.Factory.StartNew(() => SubcapDisplayMethod(width, height));
+                }
             }
         }
 
         private void CamreaDisplayMethod(int width, int height)
         {
-            // Clearing the flag stops new frames from being handed on while listeners read the
-            // buffer. It is set back only after every handler returns.
-            cameraDisplay = false;
+            // The flag, cleared when this task was started, stops new frames from being copied while
+            // listeners read the buffer. It is set back only after every handler returns.
             CameraFrameEvent?.Invoke(buffer, width, height);
             cameraDisplay = true;
         }
 
         private void SubcapDisplayMethod(int width, int height)
         {
-            subcapDisplay = false;
             SubcapFrameEvent?.Invoke(subbuf, width, height);
             subcapDisplay = true;
         }

@@ -5,12 +5,16 @@
  *                                            (vendor then product ID, as CAM_GetDevPID writes them)
  *                                            and its frame rate (25 when left out).
  * Removing an entry unplugs that camera; lowering its rate slows it. A preview thread computes frames
- * of the asked size, 3 bytes a pixel, changing from frame to frame, and hands them to the callback.
+ * of the asked size, 3 bytes a pixel, changing from frame to frame, and hands them to the callback;
+ * an entry "CODE:fps:WxH" is a camera that sends W x H frames, whatever size was asked.
+ * getbuf and getbuf2 hand out buffers that end at a page that may not be touched, so a copy past their
+ * end faults at once.
  * The settings dialogs open no window: each appends "A" or "B" to the file KHCAP_DIALOG_LOG names. */
 #include <pthread.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <sys/mman.h>
 #include <unistd.h>
 
 typedef void (*CamCallFunc)(void *ptr, int width, int height);
@@ -21,14 +25,15 @@ typedef struct {
 	int id, width, height;
 	char code[9];
 	CamCallFunc callback;
-	unsigned char *buffer; /* getbuf / getbuf2 */
+	unsigned char *buffer, *mapping; /* getbuf / getbuf2: the buffer ends where its mapping's last page begins */
 	int size;
+	long length;
 } Slot;
 
 static Slot slots[2];
 
-/* Reads camera `id` from the environment: its code (8 characters) and frame rate. */
-static int camera(int id, char *code, int *fps)
+/* Reads camera `id` from the environment: its code (8 characters) and frame rate; returns its entry. */
+static const char *camera(int id, char *code, int *fps)
 {
 	const char *list = getenv("KHCAP_CAMERAS");
 	for (int i = 0; list != NULL && *list != '\0'; i++) {
@@ -40,11 +45,11 @@ static int camera(int id, char *code, int *fps)
 			}
 			if (fps != NULL)
 				*fps = list[8] == ':' ? atoi(list + 9) : 25;
-			return 1;
+			return list;
 		}
 		list = *end ? end + 1 : end;
 	}
-	return 0;
+	return NULL;
 }
 
 int CAMAPI_CameraCount(void)
@@ -93,8 +98,12 @@ static int closeSlot(Slot *slot)
 static int previewSlot(Slot *slot, Slot *other, int id, int width, int height, CamCallFunc callback)
 {
 	closeSlot(slot);
-	if (!camera(id, slot->code, NULL) || (other->running && other->id == id) || width <= 0 || height <= 0)
+	const char *entry = camera(id, slot->code, NULL);
+	if (!entry || (other->running && other->id == id) || width <= 0 || height <= 0)
 		return 1;
+	int w, h;
+	if (sscanf(entry, "%*8c:%*d:%dx%d", &w, &h) == 2)
+		width = w, height = h;
 	slot->id = id, slot->width = width, slot->height = height, slot->callback = callback;
 	slot->paused = 0, slot->running = 1;
 	if (pthread_create(&slot->thread, NULL, preview, slot) != 0) {
@@ -128,9 +137,14 @@ int CloseDeviceB(void) { return closeSlot(&slots[1]); }
 
 static void *buffer(Slot *slot, int size)
 {
+	long page = sysconf(_SC_PAGESIZE), length = (size + page - 1) / page * page;
 	if (size > slot->size) {
-		slot->buffer = realloc(slot->buffer, size);
-		slot->size = size;
+		if (slot->mapping != NULL)
+			munmap(slot->mapping, slot->length + page);
+		slot->mapping = mmap(NULL, length + page, PROT_READ | PROT_WRITE, MAP_PRIVATE | MAP_ANONYMOUS, -1, 0);
+		mprotect(slot->mapping + length, page, PROT_NONE);
+		slot->buffer = slot->mapping + length - size;
+		slot->size = size, slot->length = length;
 	}
 	return slot->buffer;
 }

@@ -56,6 +56,20 @@ namespace MivaVan.Tests
 		}
 
 		[Fact]
+		public void FramesLargerThanTheAskedSizeAreDropped()
+		{
+			Plug("0A0595A2:25:128x96,0A0895A2:25:80x60");
+			int frames = 0;
+			camera.CameraFrameEvent += (ptr, width, height) => Interlocked.Increment(ref frames);
+			camera.SubcapFrameEvent += (ptr, width, height) => Interlocked.Increment(ref frames);
+			camera.OpenDevice(0, new Size(64, 48), "0A0595A2");
+			Assert.True(camera.OpenSubDevice(1, new Size(40, 30), "0A0895A2"));
+			Thread.Sleep(500);
+			Assert.Equal(0, frames);
+			Assert.True(camera.IsRunning);
+		}
+
+		[Fact]
 		public void AnUnlistedOrMissingCameraIsNotOpened()
 		{
 			camera.OpenDevice(2, new Size(64, 48), "");
