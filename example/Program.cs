@@ -4,8 +4,8 @@ using System.Threading;
 using MivaVan.Engine;
 using MivaVan.Kernel;
 
-// Previews the first listed camera for about two seconds, then reads the barcodes of the image given
-// on the command line and runs OCR on it into <image>.ocr.txt.
+// Previews the camera at index 0, a CF200 (0A0595A2), for about two seconds, then reads the barcodes
+// of the image given on the command line and runs OCR on it into <image>.ocr.txt.
 internal static class Program
 {
 	private static int Main(string[] args)
@@ -21,7 +21,7 @@ internal static class Program
 		{
 			camera.StatusNotifyEvent += code => Console.WriteLine("camera: " + code);
 			camera.CameraFrameEvent += (ptr, width, height) => Interlocked.Increment(ref frames);
-			camera.OpenDevice(0, new Size(640, 480), "");
+			camera.OpenDevice(0, new Size(640, 480), "0A0595A2");
 			Thread.Sleep(2000);
 			Console.WriteLine($"frames: {frames}, frame rate: {camera.FrameRate}");
 		}

@@ -354,9 +354,8 @@ namespace MivaVan.Kernel
             {
                 foreach (DeviceEntity it in devices)
                 {
-                    // Lookup matches on index alone. The moniker argument does not take part in
-                    // the match.
-                    if (it.Index == index)
+                    // The device at that index is taken only when its moniker is the one asked for.
+                    if (it.Index == index && it.Moniker == moniker)
                     {
                         device = it;
                         break;
@@ -422,8 +421,14 @@ namespace MivaVan.Kernel
         {
             pauseDeviceA(pause ? 1 : 0);
             // Pausing marks the camera as not running. The monitor then stops measuring its rate
-            // and skips the unplug check for it.
+            // and skips the unplug check for it. On resume the rate is measured afresh, so the
+            // paused time does not count as a slow camera.
             cameraStatus = !pause;
+            if (!pause)
+            {
+                Interlocked.Exchange(ref framesReceived, 0);
+                stopWatch?.Restart();
+            }
         }
 
         public bool OpenSubDevice(int index, Size size, string moniker)

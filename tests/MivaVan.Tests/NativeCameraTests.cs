@@ -46,7 +46,7 @@ namespace MivaVan.Tests
 		{
 			var frames = new ConcurrentQueue<(int width, int height, byte blue)>();
 			camera.CameraFrameEvent += (ptr, width, height) => frames.Enqueue((width, height, Marshal.ReadByte(ptr, 2)));
-			camera.OpenDevice(0, new Size(64, 48), "");
+			camera.OpenDevice(0, new Size(64, 48), "0A0595A2");
 			Assert.True(camera.IsRunning);
 			Assert.Equal(new[] { StatusCode.Found }, statuses.ToArray());
 			Assert.True(WaitFor(() => camera.FrameRate != null && frames.Count > 5));
@@ -72,7 +72,7 @@ namespace MivaVan.Tests
 		[Fact]
 		public void AnUnlistedOrMissingCameraIsNotOpened()
 		{
-			camera.OpenDevice(2, new Size(64, 48), "");
+			camera.OpenDevice(2, new Size(64, 48), "FFFF0001");
 			Assert.False(camera.IsRunning);
 			Assert.Empty(statuses);
 			Assert.False(camera.OpenDevice(new DeviceEntity { Index = 7, ImageFormat = 1 }, new Size(64, 48)));
@@ -84,7 +84,7 @@ namespace MivaVan.Tests
 		{
 			int frames = 0;
 			camera.CameraFrameEvent += (ptr, width, height) => Interlocked.Increment(ref frames);
-			camera.OpenDevice(0, new Size(32, 24), "");
+			camera.OpenDevice(0, new Size(32, 24), "0A0595A2");
 			Assert.True(WaitFor(() => frames > 0));
 			camera.PauseDevice(true);
 			Assert.False(camera.IsRunning);
@@ -107,10 +107,10 @@ namespace MivaVan.Tests
 		{
 			int frames = 0;
 			camera.SubcapFrameEvent += (ptr, width, height) => { if (width == 40 && height == 30) Interlocked.Increment(ref frames); };
-			camera.OpenDevice(0, new Size(64, 48), "");
+			camera.OpenDevice(0, new Size(64, 48), "0A0595A2");
 			// The main camera's device is taken.
-			Assert.False(camera.OpenSubDevice(0, new Size(40, 30), ""));
-			Assert.True(camera.OpenSubDevice(1, new Size(40, 30), ""));
+			Assert.False(camera.OpenSubDevice(0, new Size(40, 30), "0A0595A2"));
+			Assert.True(camera.OpenSubDevice(1, new Size(40, 30), "0A0895A2"));
 			Assert.True(WaitFor(() => frames > 3));
 			camera.CloseSubDevice();
 			Thread.Sleep(200);
@@ -125,7 +125,7 @@ namespace MivaVan.Tests
 			camera.CameraSetting();
 			camera.SubCapSetting();
 			Assert.Equal("", File.ReadAllText(dialogLog));
-			camera.OpenDevice(0, new Size(32, 24), "");
+			camera.OpenDevice(0, new Size(32, 24), "0A0595A2");
 			camera.CameraSetting();
 			camera.SubCapSetting();
 			Assert.Equal("AB", File.ReadAllText(dialogLog));
@@ -136,7 +136,7 @@ namespace MivaVan.Tests
 		{
 			int reconnections = 0;
 			camera.ReconnectionEvent += () => Interlocked.Increment(ref reconnections);
-			camera.OpenDevice(0, new Size(32, 24), "");
+			camera.OpenDevice(0, new Size(32, 24), "0A0595A2");
 			Thread.Sleep(1200);
 			Plug("");
 			Assert.True(WaitFor(() => statuses.Contains(StatusCode.Unplugged)));
@@ -152,7 +152,7 @@ namespace MivaVan.Tests
 		[Fact]
 		public void ACameraSwappedForAnotherIsUnplugged()
 		{
-			camera.OpenDevice(0, new Size(32, 24), "");
+			camera.OpenDevice(0, new Size(32, 24), "0A0595A2");
 			Thread.Sleep(1200);
 			Plug("0A0895A2:25");
 			Assert.True(WaitFor(() => statuses.Contains(StatusCode.Unplugged)));
@@ -165,7 +165,7 @@ namespace MivaVan.Tests
 		public void ARateFallingAfterAFasterPeakReconnects(bool autoReconnect, int founds)
 		{
 			camera.AutoReconnect = autoReconnect;
-			camera.OpenDevice(0, new Size(32, 24), "");
+			camera.OpenDevice(0, new Size(32, 24), "0A0595A2");
 			Assert.True(WaitFor(() => camera.FrameRate != null));
 			Plug("0A0595A2:2");
 			Thread.Sleep(3500);
