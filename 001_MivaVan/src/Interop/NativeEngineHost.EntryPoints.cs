@@ -7,13 +7,13 @@ internal partial class NativeEngineHost
 {
   /// <summary>Starts the engine and hands out its IEngine; 0 means success.</summary>
   [UnmanagedFunctionPointer(CallingConvention.StdCall)]
-  private delegate int FirstEntryPoint([MarshalAs(UnmanagedType.Interface)] out FREngine.IEngine engine);
+  private delegate int InitializeEngineFunc([MarshalAs(UnmanagedType.Interface)] out FREngine.IEngine engine);
 
   /// <summary>Shuts the engine down; 0 means success.</summary>
   [UnmanagedFunctionPointer(CallingConvention.StdCall)]
-  private delegate int SecondEntryPoint();
+  private delegate int DeinitializeEngineFunc();
 
   /// <summary>Answers 0 when the library may be unloaded.</summary>
   [UnmanagedFunctionPointer(CallingConvention.StdCall)]
-  private delegate int ThirdEntryPoint();
+  private delegate int DllCanUnloadNowFunc();
 }

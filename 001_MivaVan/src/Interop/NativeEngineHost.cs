@@ -14,9 +14,9 @@ internal partial class NativeEngineHost : IDisposable
   /// with FreeLibrary.
   /// </summary>
   private IntPtr libraryHandle;
-  private NativeEngineHost.FirstEntryPoint firstEntryPoint;
-  private NativeEngineHost.SecondEntryPoint secondEntryPoint;
-  private NativeEngineHost.ThirdEntryPoint thirdEntryPoint;
+  private InitializeEngineFunc initializeEngine;
+  private DeinitializeEngineFunc deinitializeEngine;
+  private DllCanUnloadNowFunc dllCanUnloadNow;
 
   [DllImport("kernel32.dll", EntryPoint = "LoadLibraryEx")]
   private static extern IntPtr LoadLibraryEx(string fileName, IntPtr reservedFile, uint flags);
@@ -36,19 +36,19 @@ internal partial class NativeEngineHost : IDisposable
     // The engine library lies beside this assembly; 8 is LOAD_WITH_ALTERED_SEARCH_PATH, so that its
     // own dependencies are found there too.
     string path = Path.Combine(Path.GetDirectoryName(typeof (NativeEngineHost).Assembly.Location), "FREngine.dll");
-    libraryHandle = NativeEngineHost.LoadLibraryEx(path, IntPtr.Zero, 8U);
+    libraryHandle = LoadLibraryEx(path, IntPtr.Zero, 8U);
     if (libraryHandle == IntPtr.Zero)
       throw new DllNotFoundException("Cannot load the OCR engine library " + path);
     try
     {
-      firstEntryPoint = NativeEngineHost.Bind<NativeEngineHost.FirstEntryPoint>(libraryHandle, "InitializeEngine");
-      secondEntryPoint = NativeEngineHost.Bind<NativeEngineHost.SecondEntryPoint>(libraryHandle, "DeinitializeEngine");
-      thirdEntryPoint = NativeEngineHost.Bind<NativeEngineHost.ThirdEntryPoint>(libraryHandle, "DllCanUnloadNow");
-      Marshal.ThrowExceptionForHR(firstEntryPoint(out engine));
+      initializeEngine = Bind<InitializeEngineFunc>(libraryHandle, "InitializeEngine");
+      deinitializeEngine = Bind<DeinitializeEngineFunc>(libraryHandle, "DeinitializeEngine");
+      dllCanUnloadNow = Bind<DllCanUnloadNowFunc>(libraryHandle, "DllCanUnloadNow");
+      Marshal.ThrowExceptionForHR(initializeEngine(out engine));
     }
     catch
     {
-      NativeEngineHost.FreeLibrary(libraryHandle);
+      FreeLibrary(libraryHandle);
       libraryHandle = IntPtr.Zero;
       throw;
     }
@@ -56,7 +56,7 @@ internal partial class NativeEngineHost : IDisposable
 
   private static T Bind<T>(IntPtr module, string name) where T : class
   {
-    IntPtr address = NativeEngineHost.GetProcAddress(module, name);
+    IntPtr address = GetProcAddress(module, name);
     if (address == IntPtr.Zero)
       throw new EntryPointNotFoundException("The OCR engine library has no " + name);
     return Marshal.GetDelegateForFunctionPointer(address, typeof (T)) as T;
@@ -75,11 +75,11 @@ internal partial class NativeEngineHost : IDisposable
       engine = null;
       GC.Collect();
       GC.WaitForPendingFinalizers();
-      secondEntryPoint();
+      deinitializeEngine();
     }
-    if (libraryHandle != IntPtr.Zero && thirdEntryPoint() == 0)
+    if (libraryHandle != IntPtr.Zero && dllCanUnloadNow() == 0)
     {
-      NativeEngineHost.FreeLibrary(libraryHandle);
+      FreeLibrary(libraryHandle);
       libraryHandle = IntPtr.Zero;
     }
   }
