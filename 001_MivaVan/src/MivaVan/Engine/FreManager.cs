@@ -25,15 +25,15 @@ public class FreManager
     {
       using (NativeEngineHost host = new NativeEngineHost())
       {
-        FREngine.PageProcessingParams pageProcessingParams = ((FREngine.DocumentProcessingParams) FreManager.ProcessDocument(settings, host)).PageProcessingParams;
-        FREngine.PrepareImageMode prepareImageMode = FreManager.CreatePrepareImageMode(host);
-        FREngine.RotationTypeEnum[] rotations = FreManager.DetectPageRotations(host, scrFilePath, prepareImageMode, pageProcessingParams);
+        FREngine.PageProcessingParams pageProcessingParams = ProcessDocument(settings, host).PageProcessingParams;
+        FREngine.PrepareImageMode prepareImageMode = CreatePrepareImageMode(host);
+        FREngine.RotationTypeEnum[] rotations = DetectPageRotations(host, scrFilePath, prepareImageMode, pageProcessingParams);
         FREngine.IFRDocument document = host.GetEngine().CreateFRDocumentFromImage(scrFilePath, prepareImageMode);
         try
         {
           for (int i = 0; i < document.Pages.Length; i++)
-            FreManager.ProcessPage(document.Pages[i], pageProcessingParams, rotations[i], settings);
-          FREngine.FileExportFormatEnum format = FreManager.GetExportFormat(settings);
+            ProcessPage(document.Pages[i], pageProcessingParams, rotations[i], settings);
+          FREngine.FileExportFormatEnum format = GetExportFormat(settings);
           document.Export(dstFilePath, format, format == FREngine.FileExportFormatEnum.PDF ? settings.PDFexportMode.ToString() : null);
         }
         finally
@@ -54,11 +54,11 @@ public class FreManager
   /// The document processing parameters for the settings' language and large characters.
   /// </summary>
   [MethodImpl(MethodImplOptions.NoInlining)]
-  private static object ProcessDocument(ProcessingSettings settings, NativeEngineHost host)
+  private static FREngine.DocumentProcessingParams ProcessDocument(ProcessingSettings settings, NativeEngineHost host)
   {
-    FREngine.DocumentProcessingParams processingParams = FreManager.CreateDocumentProcessingParams(host, settings.Language);
+    FREngine.DocumentProcessingParams processingParams = CreateDocumentProcessingParams(host, settings.Language);
     processingParams.PageProcessingParams.HasLargeCharacters = settings.HasLargeCharacters;
-    return (object) processingParams;
+    return processingParams;
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
@@ -104,21 +104,21 @@ public class FreManager
     FREngine.RotationTypeEnum rotation,
     ProcessingSettings settings)
   {
-    FreManager.AdjustSettingsForColorType(page.ImageColorType, ref settings);
-    FreManager.PreprocessPage(page, settings);
+    AdjustSettingsForColorType(page.ImageColorType, ref settings);
+    PreprocessPage(page, settings);
     if (settings.CorrectOrientation && rotation != FREngine.RotationTypeEnum.NoRotation)
       page.Rotate(rotation);
     if (settings.IsRecognize)
       page.Recognize(pageProcessingParams);
     if (!settings.MakeWhiteBackground)
       return;
-    using (Image image = FreManager.GetPageImage(page))
+    using (Image image = GetPageImage(page))
     {
       using (Bitmap target = new Bitmap(image.Width, image.Height, PixelFormat.Format24bppRgb))
       {
         if (BackgroundNative.ColorizeBitmap((Bitmap) image, target) != 0)
           throw new InvalidOperationException("The page background could not be made white");
-        page.PutImage((Image) target);
+        page.PutImage(target);
       }
     }
   }
@@ -146,7 +146,7 @@ public class FreManager
   [MethodImpl(MethodImplOptions.NoInlining)]
   private static void AdjustSettingsForColorType(FREngine.ImageColorTypeEnum colorType, ref ProcessingSettings settings)
   {
-    settings = JsonConvert.DeserializeObject<ProcessingSettings>(JsonConvert.SerializeObject((object) settings));
+    settings = JsonConvert.DeserializeObject<ProcessingSettings>(JsonConvert.SerializeObject(settings));
     if (colorType == FREngine.ImageColorTypeEnum.BlackWhite)
       settings.MakeWhiteBackground = false;
   }
@@ -178,9 +178,9 @@ public class FreManager
   {
     using (MemoryStream stream = new MemoryStream())
     {
-      page.WriteImage((Stream) stream);
-      using (Image image = Image.FromStream((Stream) stream))
-        return (Image) new Bitmap(image);
+      page.WriteImage(stream);
+      using (Image image = Image.FromStream(stream))
+        return new Bitmap(image);
     }
   }
 }
