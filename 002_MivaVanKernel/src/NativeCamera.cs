@@ -101,7 +101,7 @@ namespace MivaVan.Kernel
         private bool exitState = true;
         private IntPtr buffer;
         private IntPtr subbuf;
-        private CamCallFunc camreaPreviewCall;
+        private CamCallFunc cameraPreviewCall;
         private CamCallFunc subcapPreviewCall;
         private int cameraCount;
         private int cameraWidth;
@@ -137,7 +137,7 @@ namespace MivaVan.Kernel
             initdll();
             // The delegates are kept in fields so the garbage collector does not reclaim them
             // while native code still holds them as callbacks.
-            camreaPreviewCall = new CamCallFunc(CamreaPreviewMethod);
+            cameraPreviewCall = new CamCallFunc(CameraPreviewMethod);
             subcapPreviewCall = new CamCallFunc(SubcapPreviewMethod);
             exitState = false;
             // The monitor runs as a background thread so it cannot keep the process alive. Dispose
@@ -159,17 +159,17 @@ namespace MivaVan.Kernel
                     if (count != cameraCount && cameraStatus)
                     {
                         cameraCount = count;
-                        DeviceEntity[] devices_ = EnumeratedSupportedDevices();
-                        bool _exist = false;
-                        foreach (DeviceEntity it_ in devices_)
+                        DeviceEntity[] devices = EnumeratedSupportedDevices();
+                        bool exists = false;
+                        foreach (DeviceEntity it in devices)
                         {
-                            if (it_.Moniker.Equals(cameraDevice.Moniker))
+                            if (it.Moniker.Equals(cameraDevice.Moniker))
                             {
-                                _exist = true;
+                                exists = true;
                                 break;
                             }
                         }
-                        if (!_exist && cameraStatus)
+                        if (!exists && cameraStatus)
                         {
                             StatusNotifyEvent?.Invoke(StatusCode.Unplugged);
                             CloseDevice();
@@ -250,7 +250,7 @@ namespace MivaVan.Kernel
             } while (!exitState);
         }
 
-        private void CamreaPreviewMethod(IntPtr ptr, int width, int height)
+        private void CameraPreviewMethod(IntPtr ptr, int width, int height)
         {
             // Every callback counts as a frame for the rate, even when the frame is not copied or
             // displayed.
@@ -265,7 +265,7 @@ namespace MivaVan.Kernel
                 if (cameraStatus)
                 {
                     cameraDisplay = false;
-                    Task.Factory.StartNew(() => CamreaDisplayMethod(width, height));
+                    Task.Factory.StartNew(() => CameraDisplayMethod(width, height));
                 }
             }
         }
@@ -283,7 +283,7 @@ namespace MivaVan.Kernel
             }
         }
 
-        private void CamreaDisplayMethod(int width, int height)
+        private void CameraDisplayMethod(int width, int height)
         {
             // The flag, cleared when this task was started, stops new frames from being copied while
             // listeners read the buffer. It is set back only after every handler returns.
@@ -313,7 +313,7 @@ namespace MivaVan.Kernel
                         byte[] bDevName = new byte[0x800];
                         CAM_GetDevPID(i, bDevPID);
                         string Moniker = Encoding.GetEncoding("gb2312").GetString(bDevPID).TrimEnd('\0');
-                        CAMAPI_CameraName(i, bDevName, 0x800);
+                        CAMAPI_CameraName(i, bDevName, bDevName.Length);
                         string Name = Encoding.GetEncoding("gb2312").GetString(bDevName).TrimEnd('\0');
 
                         CameraEntity ce;
@@ -385,7 +385,7 @@ namespace MivaVan.Kernel
             buffer = getbuf(size.Width * size.Height * 3);
             cameraWidth = size.Width;
             cameraHeight = size.Height;
-            int status = previewDeviceA(device.Index, device.ImageFormat, size.Width, size.Height, camreaPreviewCall);
+            int status = previewDeviceA(device.Index, device.ImageFormat, size.Width, size.Height, cameraPreviewCall);
             // A status of 0 means the preview started. Any other value is reported as Occupied.
             if (status == 0)
             {
