@@ -22,7 +22,7 @@ namespace MivaVan.Kernel
             // VenderId both match, so if a pair appears twice, the later entry is never used.
             // Different entries may share one ID as long as the other ID differs, as the CF180
             // pairs below do.
-            CameraEntity[] statics = new CameraEntity[]
+            CameraEntity[] presets = new CameraEntity[]
             {
                 new CameraEntity()
                 {
@@ -592,7 +592,7 @@ namespace MivaVan.Kernel
             // Callers get the preset objects themselves, including their ExtendedResolutions
             // arrays, through the Legitimate* and Extended* methods. Changing those objects
             // changes what later lookups report.
-            return statics;
+            return presets;
         }
 
         /// <summary>
@@ -604,7 +604,7 @@ namespace MivaVan.Kernel
         {
             // The same rules apply as for the camera list: octal ID strings without leading zeros,
             // and the first match wins.
-            CameraEntity[] statics = new CameraEntity[] {
+            CameraEntity[] presets = new CameraEntity[] {
                 new CameraEntity(){
                     // This entry must stay identical to its twin in the camera list if both
                     // lookups are meant to report the same resolutions and snapshot setting.
@@ -639,7 +639,7 @@ namespace MivaVan.Kernel
                 },
             };
 
-            return statics;
+            return presets;
         }
 
     }
